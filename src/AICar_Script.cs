@@ -157,12 +157,13 @@ public class AICar_Script : MonoBehaviour
 	}
 	
 	public virtual   void  GetWaypoints (){
-		// The result also holds the container's own transform, listed first.
+		// The container's own transform is left out; its children keep their order.
 		Transform[] tempArray  = waypointContainer.GetComponentsInChildren<Transform>();
-		waypoints = (Transform[])tempArray.Clone();
+		waypoints = new Transform[tempArray.Length-1];
+		int n = 0;
 		foreach (Transform tempTransform in tempArray ) {
 			if (tempTransform != waypointContainer.transform) {
-				waypoints[waypoints.Length-1] = tempTransform;
+				waypoints[n++] = tempTransform;
 			}
 		}
 	}

@@ -41,6 +41,7 @@ public class CheckpointStart : MonoBehaviour
 		PlayerPrefs.SetInt("Brake1", 0);
 		PlayerPrefs.SetInt("Brake2", 0);
 		PlayerPrefs.SetInt("Brake3", 0);
+		PlayerPrefs.SetInt("start", 1);
 		if (!PlayerTimer.active)
 		{
 			PlayerTimer = PlayerTimerKia;

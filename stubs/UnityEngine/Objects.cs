@@ -7,7 +7,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name = string.Empty;
+		public virtual string name { get; set; }
 
 		public static implicit operator bool (Object o)
 		{
@@ -93,6 +93,7 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
+		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } }
 		public bool active { get { return gameObject.active; } set { gameObject.active = value; } }
