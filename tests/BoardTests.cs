@@ -43,4 +43,25 @@ public class BoardTests : Scene
 		Engine.Frame(0.02f);
 		Assert.Equal("1. 0 --------------", Rows()[0]);
 	}
+
+	[Fact]
+	public void LapsThatPlaceNamesThatChangeAndALaterSetupThatLoads ()
+	{
+		Engine.Frame(0.02f);
+		board.submitLocalScore("zero", 0, "Kia Cee'd");
+		Assert.Equal("0", board.getNameAt(1));
+		board.submitLocalScore("", 5000, "Kia Cee'd");
+		Assert.Equal("Anon", board.getNameAt(1));
+		board.submitLocalScore("a very long name", 4000, "Kia Cee'd");
+		Assert.Equal("a very lon", board.getNameAt(1));
+		for (int i = 1; i <= 9; i++)
+			board.submitLocalScore("lap" + i, 3000 + i, "Suzuki Liana");
+		Assert.Equal("lap1", board.getNameAt(1));
+		Assert.Equal("a very lon", board.getNameAt(10));
+
+		highScore later = Make("tablo").AddComponent<highScore>();
+		later.setUpScores();
+		Assert.Equal("lap1", later.getNameAt(1));
+		Assert.Equal(4000, later.getScoreAt(10));
+	}
 }
