@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -30,8 +29,8 @@ public static class Program
 					if (car.active)
 						Console.WriteLine(car.name + " lap time: " + car.GetComponentsInChildren<controller>()[0].timeString2);
 				Console.WriteLine("Best laps:");
-				for (int i = GUI.shown.IndexOf("Best laps") + 1; i + 2 < GUI.shown.Count && GUI.shown[i].EndsWith("."); i += 3)
-					Console.WriteLine(string.Format("{0,4} {1,-10} {2}", GUI.shown[i], GUI.shown[i + 1], GUI.shown[i + 2]));
+				foreach (string row in RaceScene.BoardRows())
+					Console.WriteLine("  " + row);
 				return 0;
 			}
 		}

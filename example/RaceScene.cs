@@ -111,6 +111,15 @@ public class RaceScene
 		return new Vector3(Radius * (float)Math.Sin(d / Radius), 0, Radius * (float)Math.Cos(d / Radius));
 	}
 
+	// The board's rows as standardTop10GUI drew them in the last frame: rank, time and car.
+	public static List<string> BoardRows ()
+	{
+		List<string> rows = new List<string>();
+		for (int i = GUI.shown.IndexOf("Best laps") + 1; i + 2 < GUI.shown.Count && GUI.shown[i].EndsWith("."); i += 3)
+			rows.Add(GUI.shown[i] + " " + GUI.shown[i + 1] + " " + GUI.shown[i + 2]);
+		return rows;
+	}
+
 	public static GameObject Timer (GameObject car)
 	{
 		return car.GetComponentsInChildren<timer>()[0].gameObject;

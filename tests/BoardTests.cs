@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -13,35 +12,25 @@ public class BoardTests : Scene
 		tablo.AddComponent<standardTop10GUI>().scoreManager = board;
 	}
 
-	// The rows as standardTop10GUI drew them in the last frame: rank, time and car.
-	static List<string> Rows ()
-	{
-		List<string> rows = new List<string>();
-		int i = GUI.shown.IndexOf("Best laps") + 1;
-		for (; i + 2 < GUI.shown.Count && GUI.shown[i].EndsWith("."); i += 3)
-			rows.Add(GUI.shown[i] + " " + GUI.shown[i + 1] + " " + GUI.shown[i + 2]);
-		return rows;
-	}
-
 	[Fact]
 	public void BoardRanksLapsByLowerTimeAndClearScoresResetsIt ()
 	{
 		Engine.Frame(0.02f);
-		Assert.Equal(10, Rows().Count);
-		Assert.Equal("1. 0 --------------", Rows()[0]);
+		Assert.Equal(10, RaceScene.BoardRows().Count);
+		Assert.Equal("1. 0 --------------", RaceScene.BoardRows()[0]);
 
 		board.submitLocalScore("01:10.000", 70000, "Kia Cee'd");
 		board.submitLocalScore("01:05.000", 65000, "Suzuki Liana");
 		Engine.Frame(0.02f);
-		Assert.Equal("1. 01:05.000 Suzuki Liana", Rows()[0]);
-		Assert.Equal("2. 01:10.000 Kia Cee'd", Rows()[1]);
-		Assert.Equal("3. 0 --------------", Rows()[2]);
-		Assert.Equal(10, Rows().Count);
+		Assert.Equal("1. 01:05.000 Suzuki Liana", RaceScene.BoardRows()[0]);
+		Assert.Equal("2. 01:10.000 Kia Cee'd", RaceScene.BoardRows()[1]);
+		Assert.Equal("3. 0 --------------", RaceScene.BoardRows()[2]);
+		Assert.Equal(10, RaceScene.BoardRows().Count);
 
 		GUI.click = new Vector2(Screen.width / 2, Screen.height / 2 + 140);
 		Engine.Frame(0.02f);
 		Engine.Frame(0.02f);
-		Assert.Equal("1. 0 --------------", Rows()[0]);
+		Assert.Equal("1. 0 --------------", RaceScene.BoardRows()[0]);
 	}
 
 	[Fact]

@@ -26,8 +26,12 @@ public abstract class Scene
 	protected static T ScreenScript<T> () where T : MonoBehaviour, new()
 	{
 		T screen = Make(typeof(T).Name).AddComponent<T>();
-		foreach (var field in typeof(T).GetFields())
-			field.SetValue(screen, field.FieldType == typeof(GUISkin) ? new GUISkin() : field.FieldType == typeof(Texture2D) ? new Texture2D { name = field.Name } : field.GetValue(screen));
+		foreach (var field in typeof(T).GetFields()) {
+			if (field.FieldType == typeof(Texture2D))
+				field.SetValue(screen, new Texture2D { name = field.Name });
+			else if (field.FieldType == typeof(GUISkin))
+				field.SetValue(screen, new GUISkin());
+		}
 		return screen;
 	}
 
