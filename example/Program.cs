@@ -27,7 +27,7 @@ public static class Program
 			if (finishedAt >= 0 && Time.time > finishedAt + 1.6f) {
 				foreach (GameObject car in scene.cars)
 					if (car.active)
-						Console.WriteLine(car.name + " lap time: " + car.GetComponentsInChildren<controller>()[0].timeString2);
+						Console.WriteLine(car.name + " lap time: " + RaceScene.Timer(car).GetComponent<controller>().timeString2);
 				Console.WriteLine("Best laps:");
 				foreach (string row in RaceScene.BoardRows())
 					Console.WriteLine("  " + row);
