@@ -77,13 +77,13 @@ public class highScore : MonoBehaviour
 	}
 	
 	public virtual   bool  didGetHighScore (float aScore){
-		// Rank ends as the lowest index whose stored score is less than aScore; true only when
-		// such a slot exists.
+		// Rank ends as the lowest index whose stored score is greater than aScore, as in
+		// submitLocalScore; true only when such a slot exists.
 		rank = (numberOfScores + 1);
 		{
 			float i = (numberOfScores - 1);
 			while ((i) > -1) {
-				if (!(scores[(int)(i)] >= aScore)) {
+				if ((!(scores[(int)(i)] <= aScore)) && (!(aScore <= 0))) {
 					rank = i;
 				}
 				i -= 1;
@@ -101,16 +101,16 @@ public class highScore : MonoBehaviour
 		{
 			float i = (numberOfScores - 1);
 			while ((i) > -1) {
-				if (!(scores[(int)(i)] >= aScore)) {
+				if ((!(scores[(int)(i)] <= aScore)) && (!(aScore <= 0))) {
 					rank = i;
 				}
 				i -= 1;
 			}
 		}
 		if (rank >= numberOfScores) {
-			return (rank + 1);
-		} else {
 			return 0;
+		} else {
+			return (rank + 1);
 		}
 	}
 	

@@ -50,6 +50,7 @@ public class standardTop10GUI : MonoBehaviour
 		// Typed names are limited to 10 characters.
 		nameInput = GUI.TextField(new Rect(40, 100, 220, 32), nameInput, 10);
 		if (GUI.Button(new Rect(40, 130, 220, 32), "SUBMIT SCORE")) {
+			scoreManager.submitLocalScore(nameInput, gameScore, string.Empty);
 			newHighScore = false;
 		}
 	}

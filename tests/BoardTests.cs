@@ -37,6 +37,9 @@ public class BoardTests : Scene
 	public void LapsThatPlaceNamesThatChangeAndALaterSetupThatLoads ()
 	{
 		Engine.Frame(0.02f);
+		Assert.True(board.didGetHighScore(65000));
+		Assert.Equal(1, board.getHighScoreRank(65000));
+		Assert.False(board.didGetHighScore(0));
 		board.submitLocalScore("zero", 0, "Kia Cee'd");
 		Assert.Equal("0", board.getNameAt(1));
 		board.submitLocalScore("", 5000, "Kia Cee'd");
@@ -47,6 +50,9 @@ public class BoardTests : Scene
 			board.submitLocalScore("lap" + i, 3000 + i, "Suzuki Liana");
 		Assert.Equal("lap1", board.getNameAt(1));
 		Assert.Equal("a very lon", board.getNameAt(10));
+		Assert.Equal(10, board.getHighScoreRank(3500));
+		Assert.False(board.didGetHighScore(5000));
+		Assert.Equal(0, board.getHighScoreRank(5000));
 
 		highScore later = Make("tablo").AddComponent<highScore>();
 		later.setUpScores();
