@@ -18,7 +18,7 @@ public class Checkpoint1_17 : MonoBehaviour
 	public virtual void OnTriggerEnter(Collider other)
 	{
 		bool flag;
-		if (((Component)other).gameObject.tag == "Player" && thisObject.renderer.enabled == (flag = true))
+		if (other.gameObject.tag == "Player" && thisObject.renderer.enabled == (flag = true))
 		{
 			checkPointNext.renderer.enabled = true;
 			checkPointNextt.renderer.enabled = true;

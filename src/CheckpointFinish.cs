@@ -40,25 +40,25 @@ public class CheckpointFinish : MonoBehaviour
 	public virtual void OnTriggerEnter(Collider other)
 	{
 		bool flag;
-		if (((Component)other).gameObject.tag == "Player" && thisObject.renderer.enabled == (flag = true))
+		if (other.gameObject.tag == "Player" && thisObject.renderer.enabled == (flag = true))
 		{
-			((timer)PlayerTimer.GetComponent(typeof(timer))).StopTimer();
+			PlayerTimer.GetComponent<timer>().StopTimer();
 			// "Brake1" makes the player car brake and stop taking input after finishing.
 			PlayerPrefs.SetInt("Brake1", 1);
-			if ((bool)tablo)
+			if (tablo)
 			{
 				StartCoroutine(DO());
 			}
 		}
 		// Other cars' timers stop only after "checkStig" became 2 at the pre-finish checkpoint.
-		if (((Component)other).gameObject.tag == "Player2" && PlayerPrefs.GetInt("checkStig") == 2)
+		if (other.gameObject.tag == "Player2" && PlayerPrefs.GetInt("checkStig") == 2)
 		{
-			((timer)PlayerTimer2.GetComponent(typeof(timer))).StopTimer();
+			PlayerTimer2.GetComponent<timer>().StopTimer();
 			PlayerPrefs.SetInt("Brake2", 1);
 		}
-		if (((Component)other).gameObject.tag == "Player3" && PlayerPrefs.GetInt("checkStig") == 2)
+		if (other.gameObject.tag == "Player3" && PlayerPrefs.GetInt("checkStig") == 2)
 		{
-			((timer)PlayerTimer3.GetComponent(typeof(timer))).StopTimer();
+			PlayerTimer3.GetComponent<timer>().StopTimer();
 			PlayerPrefs.SetInt("Brake3", 1);
 		}
 	}
@@ -74,8 +74,8 @@ public class CheckpointFinish : MonoBehaviour
 		yield return new WaitForSeconds(1f);
 		tablo.active = true;
 		yield return new WaitForSeconds(0.5f);
-		float timeMILI = ((controller)PlayerTimer.GetComponent(typeof(controller))).timerObj2.GetTime2();
-		string timeREAL = ((controller)PlayerTimer.GetComponent(typeof(controller))).timeString2;
+		float timeMILI = PlayerTimer.GetComponent<controller>().timerObj2.GetTime2();
+		string timeREAL = PlayerTimer.GetComponent<controller>().timeString2;
 		scoreManager.submitLocalScore(timeREAL, timeMILI, carName);
 	}
 }

@@ -24,7 +24,7 @@ public class CheckpointPredp : MonoBehaviour
 	public virtual void OnTriggerEnter(Collider other)
 	{
 		bool flag;
-		if (((Component)other).gameObject.tag == "Player" && thisObject.renderer.enabled == (flag = true))
+		if (other.gameObject.tag == "Player" && thisObject.renderer.enabled == (flag = true))
 		{
 			checkPointNext.renderer.enabled = true;
 			checkPointNextt.renderer.enabled = true;

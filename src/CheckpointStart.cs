@@ -29,7 +29,7 @@ public class CheckpointStart : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		if ((bool)tablo)
+		if (tablo)
 		{
 			tablo.active = false;
 		}
@@ -53,58 +53,58 @@ public class CheckpointStart : MonoBehaviour
 		bool flag;
 		// The player only counts on the visible start; Player2 and Player3 start timers without
 		// that check.
-		if (((Component)other).gameObject.tag == "Player" && thisObject.renderer.enabled == (flag = true))
+		if (other.gameObject.tag == "Player" && thisObject.renderer.enabled == (flag = true))
 		{
 			// Any car crossing starts every active timer, so all timers start together.
 			if (PlayerTimer.active)
 			{
-				((timer)PlayerTimer.GetComponent(typeof(timer))).StartTimer();
+				PlayerTimer.GetComponent<timer>().StartTimer();
 			}
 			if (PlayerTimer2.active)
 			{
-				((timer)PlayerTimer2.GetComponent(typeof(timer))).StartTimer();
+				PlayerTimer2.GetComponent<timer>().StartTimer();
 			}
 			if (PlayerTimer3.active)
 			{
-				((timer)PlayerTimer3.GetComponent(typeof(timer))).StartTimer();
+				PlayerTimer3.GetComponent<timer>().StartTimer();
 			}
 			checkPointNext.renderer.enabled = true;
 			checkPointNextt.renderer.enabled = true;
 			thisObject.gameObject.active = false;
 			thisObjectt.gameObject.active = false;
 		}
-		if (((Component)other).gameObject.tag == "Player2")
+		if (other.gameObject.tag == "Player2")
 		{
 			if (PlayerTimer.active)
 			{
-				((timer)PlayerTimer.GetComponent(typeof(timer))).StartTimer();
+				PlayerTimer.GetComponent<timer>().StartTimer();
 			}
 			if (PlayerTimer2.active)
 			{
-				((timer)PlayerTimer2.GetComponent(typeof(timer))).StartTimer();
+				PlayerTimer2.GetComponent<timer>().StartTimer();
 			}
 			if (PlayerTimer3.active)
 			{
-				((timer)PlayerTimer3.GetComponent(typeof(timer))).StartTimer();
+				PlayerTimer3.GetComponent<timer>().StartTimer();
 			}
 			checkPointNext.renderer.enabled = true;
 			checkPointNextt.renderer.enabled = true;
 			thisObject.gameObject.active = false;
 			thisObjectt.gameObject.active = false;
 		}
-		if (((Component)other).gameObject.tag == "Player3")
+		if (other.gameObject.tag == "Player3")
 		{
 			if (PlayerTimer.active)
 			{
-				((timer)PlayerTimer.GetComponent(typeof(timer))).StartTimer();
+				PlayerTimer.GetComponent<timer>().StartTimer();
 			}
 			if (PlayerTimer2.active)
 			{
-				((timer)PlayerTimer2.GetComponent(typeof(timer))).StartTimer();
+				PlayerTimer2.GetComponent<timer>().StartTimer();
 			}
 			if (PlayerTimer3.active)
 			{
-				((timer)PlayerTimer3.GetComponent(typeof(timer))).StartTimer();
+				PlayerTimer3.GetComponent<timer>().StartTimer();
 			}
 			checkPointNext.renderer.enabled = true;
 			checkPointNextt.renderer.enabled = true;

@@ -9,11 +9,9 @@ public class DrawWaypointGizmos_Script : MonoBehaviour
 {
 	public virtual void OnDrawGizmos()
 	{
-		Component[] componentsInChildren;
-		Component[] array = (componentsInChildren = ((Component)this).gameObject.GetComponentsInChildren(typeof(Transform)));
-		foreach (Component component in array)
+		foreach (Transform waypoint in gameObject.GetComponentsInChildren<Transform>())
 		{
-			Gizmos.DrawSphere(((Transform)component).position, 1f);
+			Gizmos.DrawSphere(waypoint.position, 1f);
 		}
 	}
 }

@@ -83,8 +83,8 @@ public class PlayerCar_Script : MonoBehaviour
 	public virtual void Start()
 	{
 		// Lowering the centre of mass to y = -1.5 keeps the car from rolling over in turns.
-		Vector3 centerOfMass = ((Component)this).rigidbody.centerOfMass;
-		((Component)this).rigidbody.centerOfMass = new Vector3(centerOfMass.x, -1.5f, centerOfMass.z);
+		Vector3 centerOfMass = rigidbody.centerOfMass;
+		rigidbody.centerOfMass = new Vector3(centerOfMass.x, -1.5f, centerOfMass.z);
 	}
 
 	public virtual void Update()
@@ -103,11 +103,11 @@ public class PlayerCar_Script : MonoBehaviour
 		{
 			// In tilt mode the left and right buttons are moved to x = 10, off screen, and the
 			// handbrake button takes their place.
-			Vector3 position = ((Component)LeftButton).transform.position;
-			((Component)LeftButton).transform.position = new Vector3(10f, position.y, position.z);
-			Vector3 position2 = ((Component)RightButton).transform.position;
-			((Component)RightButton).transform.position = new Vector3(10f, position2.y, position2.z);
-			((Component)HandButton).transform.position = new Vector3(0.1f, 0.15f, 0f);
+			Vector3 position = LeftButton.transform.position;
+			LeftButton.transform.position = new Vector3(10f, position.y, position.z);
+			Vector3 position2 = RightButton.transform.position;
+			RightButton.transform.position = new Vector3(10f, position2.y, position2.z);
+			HandButton.transform.position = new Vector3(0.1f, 0.15f, 0f);
 			// Tilt angle in degrees divided by 10, e.g. 30 degrees gives 3.
 			rotationAngle = 57.29578f * Mathf.Atan2(Input.acceleration.y, Mathf.Abs(Input.acceleration.x)) / 10f;
 			// Tilts of 2 or less count as a dead zone and straighten the wheels.
@@ -131,7 +131,7 @@ public class PlayerCar_Script : MonoBehaviour
 			{
 				// Gas counts while a finger begins, moves or rests on the button; any touch ending
 				// anywhere releases it.
-				if (val.phase == TouchPhase.Stationary && ((GUIElement)GasButton).HitTest(val.position) || (val.phase == TouchPhase.Moved && ((GUIElement)GasButton).HitTest(val.position) || val.phase == TouchPhase.Began && ((GUIElement)GasButton).HitTest(val.position)))
+				if (val.phase == TouchPhase.Stationary && GasButton.HitTest(val.position) || (val.phase == TouchPhase.Moved && GasButton.HitTest(val.position) || val.phase == TouchPhase.Began && GasButton.HitTest(val.position)))
 				{
 					// A negative value drives forward because torque here is not negated, while
 					// keyboard torque is.
@@ -148,7 +148,7 @@ public class PlayerCar_Script : MonoBehaviour
 					GasButton.color = new Color(color2.r, color2.g, color2.b, 0.12f);
 				}
 				// Brake reacts only to a resting touch, so a quick tap does nothing.
-				if (val.phase == TouchPhase.Stationary && ((GUIElement)BreakButton).HitTest(val.position))
+				if (val.phase == TouchPhase.Stationary && BreakButton.HitTest(val.position))
 				{
 					motorInputTouch = 1;
 					BreakButton.color = Color.red;
@@ -164,7 +164,7 @@ public class PlayerCar_Script : MonoBehaviour
 				}
 				// Handbrake locks the rear wheels and lowers their side grip from 20000 to 5000 so
 				// the rear slides.
-				if (val.phase == TouchPhase.Stationary && ((GUIElement)HandButton).HitTest(val.position))
+				if (val.phase == TouchPhase.Stationary && HandButton.HitTest(val.position))
 				{
 					breakPower = 600;
 					WheelFrictionCurve sidewaysFriction = BackLeftWheel.sidewaysFriction;
@@ -190,7 +190,7 @@ public class PlayerCar_Script : MonoBehaviour
 					sidewaysFriction4.extremumValue = 20000f;
 					BackRightWheel.sidewaysFriction = sidewaysFriction4;
 				}
-				if (val.phase == TouchPhase.Stationary && ((GUIElement)LeftButton).HitTest(val.position))
+				if (val.phase == TouchPhase.Stationary && LeftButton.HitTest(val.position))
 				{
 					LeftButton.color = Color.red;
 					Color color7 = LeftButton.color;
@@ -198,7 +198,7 @@ public class PlayerCar_Script : MonoBehaviour
 					// Steering speed is divided by drag, which is velocity / 280, so steering is
 					// faster when slow; at zero speed drag is 0 and the factor grows without
 					// bound.
-					FrontLeftWheel.steerAngle = Mathf.Lerp(FrontLeftWheel.steerAngle, -10f, Time.deltaTime * 10f / ((Component)this).rigidbody.drag / 5f);
+					FrontLeftWheel.steerAngle = Mathf.Lerp(FrontLeftWheel.steerAngle, -10f, Time.deltaTime * 10f / rigidbody.drag / 5f);
 					FrontRightWheel.steerAngle = FrontLeftWheel.steerAngle;
 				}
 				else if (val.phase == TouchPhase.Ended && !ReferenceEquals(LeftButton, null))
@@ -209,9 +209,9 @@ public class PlayerCar_Script : MonoBehaviour
 					Color color8 = LeftButton.color;
 					LeftButton.color = new Color(color8.r, color8.g, color8.b, 0.12f);
 				}
-				if (val.phase == TouchPhase.Stationary && ((GUIElement)RightButton).HitTest(val.position))
+				if (val.phase == TouchPhase.Stationary && RightButton.HitTest(val.position))
 				{
-					FrontLeftWheel.steerAngle = Mathf.Lerp(FrontLeftWheel.steerAngle, 10f, Time.deltaTime * 10f / ((Component)this).rigidbody.drag / 5f);
+					FrontLeftWheel.steerAngle = Mathf.Lerp(FrontLeftWheel.steerAngle, 10f, Time.deltaTime * 10f / rigidbody.drag / 5f);
 					FrontRightWheel.steerAngle = FrontLeftWheel.steerAngle;
 					RightButton.color = Color.red;
 					Color color9 = RightButton.color;
@@ -225,12 +225,12 @@ public class PlayerCar_Script : MonoBehaviour
 					Color color10 = RightButton.color;
 					RightButton.color = new Color(color10.r, color10.g, color10.b, 0.12f);
 				}
-				if (val.phase == TouchPhase.Began && ((GUIElement)RestartButton).HitTest(val.position))
+				if (val.phase == TouchPhase.Began && RestartButton.HitTest(val.position))
 				{
 					// Restart reloads the current scene, which resets all scene state.
 					Application.LoadLevel(Application.loadedLevel);
 				}
-				if (val.phase == TouchPhase.Began && ((GUIElement)PauseButton).HitTest(val.position))
+				if (val.phase == TouchPhase.Began && PauseButton.HitTest(val.position))
 				{
 					Application.LoadLevel("menu");
 				}
@@ -285,12 +285,12 @@ public class PlayerCar_Script : MonoBehaviour
 				BackRightWheel.sidewaysFriction = sidewaysFriction12;
 			}
 		}
-		((Component)this).rigidbody.drag = ((Component)this).rigidbody.velocity.magnitude / 280f;
+		rigidbody.drag = rigidbody.velocity.magnitude / 280f;
 		// Engine RPM is the mean front wheel rpm times the current ratio.
 		EngineRPM = (FrontLeftWheel.rpm + FrontRightWheel.rpm) / 2f * GearRatio[CurrentGear];
 		ShiftGears();
-		((Component)this).audio.pitch = ((Component)this).rigidbody.velocity.magnitude / 200f + 0.8f;
-		((Component)this).audio.volume = (((Component)this).rigidbody.velocity.magnitude / 100f + 0.8f) * PlayerPrefs.GetFloat("soundVol");
+		audio.pitch = rigidbody.velocity.magnitude / 200f + 0.8f;
+		audio.volume = (rigidbody.velocity.magnitude / 100f + 0.8f) * PlayerPrefs.GetFloat("soundVol");
 	}
 
 	/// <summary>
@@ -336,7 +336,7 @@ public class PlayerCar_Script : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerStay(Collider other)
 	{
-		if (((Component)other).tag == "grassCollider")
+		if (other.tag == "grassCollider")
 		{
 			WheelFrictionCurve sidewaysFriction = FrontLeftWheel.sidewaysFriction;
 			sidewaysFriction.extremumValue = 10000f;
@@ -356,7 +356,7 @@ public class PlayerCar_Script : MonoBehaviour
 
 	public virtual void OnTriggerExit(Collider hit)
 	{
-		if (((Component)hit).tag == "grassCollider")
+		if (hit.tag == "grassCollider")
 		{
 			WheelFrictionCurve sidewaysFriction = FrontLeftWheel.sidewaysFriction;
 			sidewaysFriction.extremumValue = 20000f;
