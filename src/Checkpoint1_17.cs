@@ -17,8 +17,7 @@ public class Checkpoint1_17 : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		bool flag;
-		if (other.gameObject.tag == "Player" && thisObject.renderer.enabled == (flag = true))
+		if (other.gameObject.tag == "Player" && thisObject.renderer.enabled)
 		{
 			checkPointNext.renderer.enabled = true;
 			checkPointNextt.renderer.enabled = true;

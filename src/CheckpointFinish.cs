@@ -39,8 +39,7 @@ public class CheckpointFinish : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		bool flag;
-		if (other.gameObject.tag == "Player" && thisObject.renderer.enabled == (flag = true))
+		if (other.gameObject.tag == "Player" && thisObject.renderer.enabled)
 		{
 			PlayerTimer.GetComponent<timer>().StopTimer();
 			// "Brake1" makes the player car brake and stop taking input after finishing.

@@ -23,8 +23,7 @@ public class CheckpointPredp : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		bool flag;
-		if (other.gameObject.tag == "Player" && thisObject.renderer.enabled == (flag = true))
+		if (other.gameObject.tag == "Player" && thisObject.renderer.enabled)
 		{
 			checkPointNext.renderer.enabled = true;
 			checkPointNextt.renderer.enabled = true;

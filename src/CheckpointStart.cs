@@ -50,10 +50,9 @@ public class CheckpointStart : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		bool flag;
 		// The player only counts on the visible start; Player2 and Player3 start timers without
 		// that check.
-		if (other.gameObject.tag == "Player" && thisObject.renderer.enabled == (flag = true))
+		if (other.gameObject.tag == "Player" && thisObject.renderer.enabled)
 		{
 			// Any car crossing starts every active timer, so all timers start together.
 			if (PlayerTimer.active)
