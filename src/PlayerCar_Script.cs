@@ -109,13 +109,13 @@ public class PlayerCar_Script : MonoBehaviour
 			RightButton.transform.position = new Vector3(10f, position2.y, position2.z);
 			HandButton.transform.position = new Vector3(0.1f, 0.15f, 0f);
 			// Tilt angle in degrees divided by 10, e.g. 30 degrees gives 3.
-			rotationAngle = 57.29578f * Mathf.Atan2(Input.acceleration.y, Mathf.Abs(Input.acceleration.x)) / 10f;
+			rotationAngle = Mathf.Rad2Deg * Mathf.Atan2(Input.acceleration.y, Mathf.Abs(Input.acceleration.x)) / 10f;
 			// Tilts of 2 or less count as a dead zone and straighten the wheels.
-			if (!(Mathf.Abs(rotationAngle) <= 2f))
+			if (Mathf.Abs(rotationAngle) > 2f)
 			{
 				// With a factor of 1000 per second the lerp reaches its target in almost one
 				// frame.
-				FrontLeftWheel.steerAngle = Mathf.Lerp(FrontLeftWheel.steerAngle, 0f - rotationAngle, 1000f * Time.deltaTime);
+				FrontLeftWheel.steerAngle = Mathf.Lerp(FrontLeftWheel.steerAngle, -rotationAngle, 1000f * Time.deltaTime);
 				FrontRightWheel.steerAngle = FrontLeftWheel.steerAngle;
 			}
 			else
@@ -257,7 +257,7 @@ public class PlayerCar_Script : MonoBehaviour
 		else
 		{
 			// Vertical axis is negated so that pressing forward drives the car forward.
-			FrontLeftWheel.motorTorque = (0f - EngineTorque) / GearRatio[CurrentGear] * Input.GetAxis("Vertical");
+			FrontLeftWheel.motorTorque = -EngineTorque / GearRatio[CurrentGear] * Input.GetAxis("Vertical");
 			FrontRightWheel.motorTorque = FrontLeftWheel.motorTorque;
 			FrontLeftWheel.steerAngle = 10f * Input.GetAxis("Horizontal");
 			FrontRightWheel.steerAngle = 10f * Input.GetAxis("Horizontal");
@@ -302,12 +302,12 @@ public class PlayerCar_Script : MonoBehaviour
 	{
 		// Both checks use the RPM from before this call, so only one shift normally happens per
 		// frame.
-		if (!(EngineRPM < MaxEngineRPM))
+		if (EngineRPM >= MaxEngineRPM)
 		{
 			int i = CurrentGear;
 			for (int i2 = 0; i2 < GearRatio.Length; i2++)
 			{
-				if (!(FrontLeftWheel.rpm * GearRatio[i2] >= MaxEngineRPM))
+				if (FrontLeftWheel.rpm * GearRatio[i2] < MaxEngineRPM)
 				{
 					i = i2;
 					break;
@@ -315,12 +315,12 @@ public class PlayerCar_Script : MonoBehaviour
 			}
 			CurrentGear = i;
 		}
-		if (!(EngineRPM > MinEngineRPM))
+		if (EngineRPM <= MinEngineRPM)
 		{
 			int i = CurrentGear;
 			for (int i2 = GearRatio.Length - 1; i2 >= 0; i2--)
 			{
-				if (!(FrontLeftWheel.rpm * GearRatio[i2] <= MinEngineRPM))
+				if (FrontLeftWheel.rpm * GearRatio[i2] > MinEngineRPM)
 				{
 					i = i2;
 					break;

@@ -83,7 +83,7 @@ public class highScore : MonoBehaviour
 		{
 			float i = (numberOfScores - 1);
 			while ((i) > -1) {
-				if ((!(scores[(int)(i)] <= aScore)) && (!(aScore <= 0))) {
+				if (scores[(int)(i)] > aScore && aScore > 0) {
 					rank = i;
 				}
 				i -= 1;
@@ -101,7 +101,7 @@ public class highScore : MonoBehaviour
 		{
 			float i = (numberOfScores - 1);
 			while ((i) > -1) {
-				if ((!(scores[(int)(i)] <= aScore)) && (!(aScore <= 0))) {
+				if (scores[(int)(i)] > aScore && aScore > 0) {
 					rank = i;
 				}
 				i -= 1;
@@ -132,7 +132,7 @@ public class highScore : MonoBehaviour
 				// Rank becomes the lowest index whose score is greater than theScore, so lower lap
 				// scores rank higher; scores of zero or less never place. Example: [50, 60,
 				// 9999999] with 55 gives rank 1.
-				if ((!(scores[(int)(i)] <= theScore)) && (!(theScore <= 0))) {
+				if (scores[(int)(i)] > theScore && theScore > 0) {
 					rank = i;
 				}
 				i -= 1;

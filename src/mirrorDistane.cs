@@ -16,7 +16,7 @@ public class mirrorDistane : MonoBehaviour
 	public virtual   void  Update (){
 		dist = Vector3.Distance(other.position,transform.position);
 		// Hides the renderer once the target is 60 units away or farther.
-		if (!(dist < 60)) {
+		if (dist >= 60) {
 			renderer.enabled = false;
 		} else {
 			renderer.enabled = true;

@@ -89,6 +89,8 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float Rad2Deg = 57.29578f;
+
 		public static float Lerp (float a, float b, float t)
 		{
 			t = Math.Clamp(t, 0f, 1f);
