@@ -40,10 +40,10 @@ public class AICar_Script : MonoBehaviour
 	public GameObject kiaCeed;
 	
 	public virtual   void  Start (){
-		Vector3 center1  = GetComponent<Rigidbody>().centerOfMass;
+		Vector3 center  = GetComponent<Rigidbody>().centerOfMass;
 		// Lowering the centre of mass keeps the car from tipping over in corners.
-		center1.y = -1.5f;
-		GetComponent<Rigidbody>().centerOfMass = center1;
+		center.y = -1.5f;
+		GetComponent<Rigidbody>().centerOfMass = center;
 		GetWaypoints();
 	}
 	

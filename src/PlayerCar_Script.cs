@@ -103,10 +103,10 @@ public class PlayerCar_Script : MonoBehaviour
 		{
 			// In tilt mode the left and right buttons are moved to x = 10, off screen, and the
 			// handbrake button takes their place.
-			Vector3 position = LeftButton.transform.position;
-			LeftButton.transform.position = new Vector3(10f, position.y, position.z);
-			Vector3 position2 = RightButton.transform.position;
-			RightButton.transform.position = new Vector3(10f, position2.y, position2.z);
+			Vector3 leftPosition = LeftButton.transform.position;
+			LeftButton.transform.position = new Vector3(10f, leftPosition.y, leftPosition.z);
+			Vector3 rightPosition = RightButton.transform.position;
+			RightButton.transform.position = new Vector3(10f, rightPosition.y, rightPosition.z);
 			HandButton.transform.position = new Vector3(0.1f, 0.15f, 0f);
 			// Tilt angle in degrees divided by 10, e.g. 30 degrees gives 3.
 			rotationAngle = Mathf.Rad2Deg * Mathf.Atan2(Input.acceleration.y, Mathf.Abs(Input.acceleration.x)) / 10f;
@@ -126,12 +126,11 @@ public class PlayerCar_Script : MonoBehaviour
 		}
 		if (MobileInput)
 		{
-			Touch[] touches = Input.touches;
-			foreach (Touch val in touches)
+			foreach (Touch touch in Input.touches)
 			{
 				// Gas counts while a finger begins, moves or rests on the button; any touch ending
 				// anywhere releases it.
-				if (val.phase == TouchPhase.Stationary && GasButton.HitTest(val.position) || (val.phase == TouchPhase.Moved && GasButton.HitTest(val.position) || val.phase == TouchPhase.Began && GasButton.HitTest(val.position)))
+				if (touch.phase == TouchPhase.Stationary && GasButton.HitTest(touch.position) || (touch.phase == TouchPhase.Moved && GasButton.HitTest(touch.position) || touch.phase == TouchPhase.Began && GasButton.HitTest(touch.position)))
 				{
 					// A negative value drives forward because torque here is not negated, while
 					// keyboard torque is.
@@ -140,97 +139,97 @@ public class PlayerCar_Script : MonoBehaviour
 					Color color = GasButton.color;
 					GasButton.color = new Color(color.r, color.g, color.b, 0.12f);
 				}
-				else if (val.phase == TouchPhase.Ended && !ReferenceEquals(GasButton, null))
+				else if (touch.phase == TouchPhase.Ended && !ReferenceEquals(GasButton, null))
 				{
 					motorInputTouch = 0;
 					GasButton.color = Color.grey;
-					Color color2 = GasButton.color;
-					GasButton.color = new Color(color2.r, color2.g, color2.b, 0.12f);
+					Color color = GasButton.color;
+					GasButton.color = new Color(color.r, color.g, color.b, 0.12f);
 				}
 				// Brake reacts only to a resting touch, so a quick tap does nothing.
-				if (val.phase == TouchPhase.Stationary && BreakButton.HitTest(val.position))
+				if (touch.phase == TouchPhase.Stationary && BreakButton.HitTest(touch.position))
 				{
 					motorInputTouch = 1;
 					BreakButton.color = Color.red;
-					Color color3 = BreakButton.color;
-					BreakButton.color = new Color(color3.r, color3.g, color3.b, 0.12f);
+					Color color = BreakButton.color;
+					BreakButton.color = new Color(color.r, color.g, color.b, 0.12f);
 				}
-				else if (val.phase == TouchPhase.Ended && !ReferenceEquals(BreakButton, null))
+				else if (touch.phase == TouchPhase.Ended && !ReferenceEquals(BreakButton, null))
 				{
 					motorInputTouch = 0;
 					BreakButton.color = Color.grey;
-					Color color4 = BreakButton.color;
-					BreakButton.color = new Color(color4.r, color4.g, color4.b, 0.12f);
+					Color color = BreakButton.color;
+					BreakButton.color = new Color(color.r, color.g, color.b, 0.12f);
 				}
 				// Handbrake locks the rear wheels and lowers their side grip from 20000 to 5000 so
 				// the rear slides.
-				if (val.phase == TouchPhase.Stationary && HandButton.HitTest(val.position))
+				if (touch.phase == TouchPhase.Stationary && HandButton.HitTest(touch.position))
 				{
 					breakPower = 600;
-					WheelFrictionCurve sidewaysFriction = BackLeftWheel.sidewaysFriction;
-					sidewaysFriction.extremumValue = 5000f;
-					BackLeftWheel.sidewaysFriction = sidewaysFriction;
-					WheelFrictionCurve sidewaysFriction2 = BackRightWheel.sidewaysFriction;
-					sidewaysFriction2.extremumValue = 5000f;
-					BackRightWheel.sidewaysFriction = sidewaysFriction2;
+					WheelFrictionCurve backLeftFriction = BackLeftWheel.sidewaysFriction;
+					backLeftFriction.extremumValue = 5000f;
+					BackLeftWheel.sidewaysFriction = backLeftFriction;
+					WheelFrictionCurve backRightFriction = BackRightWheel.sidewaysFriction;
+					backRightFriction.extremumValue = 5000f;
+					BackRightWheel.sidewaysFriction = backRightFriction;
 					HandButton.color = Color.red;
-					Color color5 = HandButton.color;
-					HandButton.color = new Color(color5.r, color5.g, color5.b, 0.12f);
+					Color color = HandButton.color;
+					HandButton.color = new Color(color.r, color.g, color.b, 0.12f);
 				}
-				else if (val.phase == TouchPhase.Ended && !ReferenceEquals(HandButton, null))
+				else if (touch.phase == TouchPhase.Ended && !ReferenceEquals(HandButton, null))
 				{
 					breakPower = 0;
 					HandButton.color = Color.grey;
-					Color color6 = HandButton.color;
-					HandButton.color = new Color(color6.r, color6.g, color6.b, 0.12f);
-					WheelFrictionCurve sidewaysFriction3 = BackLeftWheel.sidewaysFriction;
-					sidewaysFriction3.extremumValue = 20000f;
-					BackLeftWheel.sidewaysFriction = sidewaysFriction3;
-					WheelFrictionCurve sidewaysFriction4 = BackRightWheel.sidewaysFriction;
-					sidewaysFriction4.extremumValue = 20000f;
-					BackRightWheel.sidewaysFriction = sidewaysFriction4;
+					Color color = HandButton.color;
+					HandButton.color = new Color(color.r, color.g, color.b, 0.12f);
+					WheelFrictionCurve backLeftFriction = BackLeftWheel.sidewaysFriction;
+					backLeftFriction.extremumValue = 20000f;
+					BackLeftWheel.sidewaysFriction = backLeftFriction;
+					WheelFrictionCurve backRightFriction = BackRightWheel.sidewaysFriction;
+					backRightFriction.extremumValue = 20000f;
+					BackRightWheel.sidewaysFriction = backRightFriction;
 				}
-				if (val.phase == TouchPhase.Stationary && LeftButton.HitTest(val.position))
+				if (touch.phase == TouchPhase.Stationary && LeftButton.HitTest(touch.position))
 				{
 					LeftButton.color = Color.red;
-					Color color7 = LeftButton.color;
-					LeftButton.color = new Color(color7.r, color7.g, color7.b, 0.12f);
+					Color color = LeftButton.color;
+					LeftButton.color = new Color(color.r, color.g, color.b, 0.12f);
 					// Steering speed is divided by drag, which is velocity / 280, so steering is
 					// faster when slow; at zero speed drag is 0 and the factor grows without
 					// bound.
 					FrontLeftWheel.steerAngle = Mathf.Lerp(FrontLeftWheel.steerAngle, -10f, Time.deltaTime * 10f / rigidbody.drag / 5f);
 					FrontRightWheel.steerAngle = FrontLeftWheel.steerAngle;
 				}
-				else if (val.phase == TouchPhase.Ended && !ReferenceEquals(LeftButton, null))
+				else if (touch.phase == TouchPhase.Ended && !ReferenceEquals(LeftButton, null))
 				{
 					FrontLeftWheel.steerAngle = 0f;
 					FrontRightWheel.steerAngle = 0f;
 					LeftButton.color = Color.grey;
-					Color color8 = LeftButton.color;
-					LeftButton.color = new Color(color8.r, color8.g, color8.b, 0.12f);
+					Color color = LeftButton.color;
+					LeftButton.color = new Color(color.r, color.g, color.b, 0.12f);
 				}
-				if (val.phase == TouchPhase.Stationary && RightButton.HitTest(val.position))
+				if (touch.phase == TouchPhase.Stationary && RightButton.HitTest(touch.position))
 				{
 					FrontLeftWheel.steerAngle = Mathf.Lerp(FrontLeftWheel.steerAngle, 10f, Time.deltaTime * 10f / rigidbody.drag / 5f);
 					FrontRightWheel.steerAngle = FrontLeftWheel.steerAngle;
 					RightButton.color = Color.red;
-					Color color9 = RightButton.color;
-					RightButton.color = new Color(color9.r, color9.g, color9.b, 0.12f);
+					Color color = RightButton.color;
+					RightButton.color = new Color(color.r, color.g, color.b, 0.12f);
 				}
-				else if (val.phase == TouchPhase.Ended && !ReferenceEquals(RightButton, null))
+				else if (touch.phase == TouchPhase.Ended && !ReferenceEquals(RightButton, null))
 				{
 					FrontLeftWheel.steerAngle = 0f;
 					FrontRightWheel.steerAngle = 0f;
 					RightButton.color = Color.grey;
-					Color color10 = RightButton.color;
-					RightButton.color = new Color(color10.r, color10.g, color10.b, 0.12f);
+					Color color = RightButton.color;
+					RightButton.color = new Color(color.r, color.g, color.b, 0.12f);
 				}
-				if (val.phase == TouchPhase.Began && RestartButton.HitTest(val.position))
+				if (touch.phase == TouchPhase.Began && RestartButton.HitTest(touch.position))
 				{
 					// Restart reloads the current scene, which resets all scene state.
 					Application.LoadLevel(Application.loadedLevel);
 				}
-				if (val.phase == TouchPhase.Began && PauseButton.HitTest(val.position))
+				if (touch.phase == TouchPhase.Began && PauseButton.HitTest(touch.position))
 				{
 					Application.LoadLevel("menu");
 				}
@@ -246,12 +245,12 @@ public class PlayerCar_Script : MonoBehaviour
 			{
 				BackLeftWheel.brakeTorque = 100f;
 				BackRightWheel.brakeTorque = 100f;
-				WheelFrictionCurve sidewaysFriction7 = BackLeftWheel.sidewaysFriction;
-				sidewaysFriction7.extremumValue = 5000f;
-				BackLeftWheel.sidewaysFriction = sidewaysFriction7;
-				WheelFrictionCurve sidewaysFriction8 = BackRightWheel.sidewaysFriction;
-				sidewaysFriction8.extremumValue = 5000f;
-				BackRightWheel.sidewaysFriction = sidewaysFriction8;
+				WheelFrictionCurve backLeftFriction = BackLeftWheel.sidewaysFriction;
+				backLeftFriction.extremumValue = 5000f;
+				BackLeftWheel.sidewaysFriction = backLeftFriction;
+				WheelFrictionCurve backRightFriction = BackRightWheel.sidewaysFriction;
+				backRightFriction.extremumValue = 5000f;
+				BackRightWheel.sidewaysFriction = backRightFriction;
 			}
 		}
 		else
@@ -266,23 +265,23 @@ public class PlayerCar_Script : MonoBehaviour
 			{
 				BackLeftWheel.brakeTorque = 600f;
 				BackRightWheel.brakeTorque = 600f;
-				WheelFrictionCurve sidewaysFriction9 = BackLeftWheel.sidewaysFriction;
-				sidewaysFriction9.extremumValue = 5000f;
-				BackLeftWheel.sidewaysFriction = sidewaysFriction9;
-				WheelFrictionCurve sidewaysFriction10 = BackRightWheel.sidewaysFriction;
-				sidewaysFriction10.extremumValue = 5000f;
-				BackRightWheel.sidewaysFriction = sidewaysFriction10;
+				WheelFrictionCurve backLeftFriction = BackLeftWheel.sidewaysFriction;
+				backLeftFriction.extremumValue = 5000f;
+				BackLeftWheel.sidewaysFriction = backLeftFriction;
+				WheelFrictionCurve backRightFriction = BackRightWheel.sidewaysFriction;
+				backRightFriction.extremumValue = 5000f;
+				BackRightWheel.sidewaysFriction = backRightFriction;
 			}
 			else if (PlayerPrefs.GetInt("Brake1") != 1)
 			{
 				BackLeftWheel.brakeTorque = 0f;
 				BackRightWheel.brakeTorque = 0f;
-				WheelFrictionCurve sidewaysFriction11 = BackLeftWheel.sidewaysFriction;
-				sidewaysFriction11.extremumValue = 20000f;
-				BackLeftWheel.sidewaysFriction = sidewaysFriction11;
-				WheelFrictionCurve sidewaysFriction12 = BackRightWheel.sidewaysFriction;
-				sidewaysFriction12.extremumValue = 20000f;
-				BackRightWheel.sidewaysFriction = sidewaysFriction12;
+				WheelFrictionCurve backLeftFriction = BackLeftWheel.sidewaysFriction;
+				backLeftFriction.extremumValue = 20000f;
+				BackLeftWheel.sidewaysFriction = backLeftFriction;
+				WheelFrictionCurve backRightFriction = BackRightWheel.sidewaysFriction;
+				backRightFriction.extremumValue = 20000f;
+				BackRightWheel.sidewaysFriction = backRightFriction;
 			}
 		}
 		rigidbody.drag = rigidbody.velocity.magnitude / 280f;
@@ -304,29 +303,29 @@ public class PlayerCar_Script : MonoBehaviour
 		// frame.
 		if (EngineRPM >= MaxEngineRPM)
 		{
-			int i = CurrentGear;
-			for (int i2 = 0; i2 < GearRatio.Length; i2++)
+			int appropriateGear = CurrentGear;
+			for (int i = 0; i < GearRatio.Length; i++)
 			{
-				if (FrontLeftWheel.rpm * GearRatio[i2] < MaxEngineRPM)
+				if (FrontLeftWheel.rpm * GearRatio[i] < MaxEngineRPM)
 				{
-					i = i2;
+					appropriateGear = i;
 					break;
 				}
 			}
-			CurrentGear = i;
+			CurrentGear = appropriateGear;
 		}
 		if (EngineRPM <= MinEngineRPM)
 		{
-			int i = CurrentGear;
-			for (int i2 = GearRatio.Length - 1; i2 >= 0; i2--)
+			int appropriateGear = CurrentGear;
+			for (int i = GearRatio.Length - 1; i >= 0; i--)
 			{
-				if (FrontLeftWheel.rpm * GearRatio[i2] > MinEngineRPM)
+				if (FrontLeftWheel.rpm * GearRatio[i] > MinEngineRPM)
 				{
-					i = i2;
+					appropriateGear = i;
 					break;
 				}
 			}
-			CurrentGear = i;
+			CurrentGear = appropriateGear;
 		}
 	}
 
@@ -338,18 +337,18 @@ public class PlayerCar_Script : MonoBehaviour
 	{
 		if (other.tag == "grassCollider")
 		{
-			WheelFrictionCurve sidewaysFriction = FrontLeftWheel.sidewaysFriction;
-			sidewaysFriction.extremumValue = 10000f;
-			FrontLeftWheel.sidewaysFriction = sidewaysFriction;
-			WheelFrictionCurve sidewaysFriction2 = FrontRightWheel.sidewaysFriction;
-			sidewaysFriction2.extremumValue = 10000f;
-			FrontRightWheel.sidewaysFriction = sidewaysFriction2;
-			WheelFrictionCurve sidewaysFriction3 = BackLeftWheel.sidewaysFriction;
-			sidewaysFriction3.extremumValue = 10000f;
-			BackLeftWheel.sidewaysFriction = sidewaysFriction3;
-			WheelFrictionCurve sidewaysFriction4 = BackRightWheel.sidewaysFriction;
-			sidewaysFriction4.extremumValue = 10000f;
-			BackRightWheel.sidewaysFriction = sidewaysFriction4;
+			WheelFrictionCurve frontLeftFriction = FrontLeftWheel.sidewaysFriction;
+			frontLeftFriction.extremumValue = 10000f;
+			FrontLeftWheel.sidewaysFriction = frontLeftFriction;
+			WheelFrictionCurve frontRightFriction = FrontRightWheel.sidewaysFriction;
+			frontRightFriction.extremumValue = 10000f;
+			FrontRightWheel.sidewaysFriction = frontRightFriction;
+			WheelFrictionCurve backLeftFriction = BackLeftWheel.sidewaysFriction;
+			backLeftFriction.extremumValue = 10000f;
+			BackLeftWheel.sidewaysFriction = backLeftFriction;
+			WheelFrictionCurve backRightFriction = BackRightWheel.sidewaysFriction;
+			backRightFriction.extremumValue = 10000f;
+			BackRightWheel.sidewaysFriction = backRightFriction;
 			EngineTorqueNow = EngineTorqueGrass;
 		}
 	}
@@ -358,18 +357,18 @@ public class PlayerCar_Script : MonoBehaviour
 	{
 		if (hit.tag == "grassCollider")
 		{
-			WheelFrictionCurve sidewaysFriction = FrontLeftWheel.sidewaysFriction;
-			sidewaysFriction.extremumValue = 20000f;
-			FrontLeftWheel.sidewaysFriction = sidewaysFriction;
-			WheelFrictionCurve sidewaysFriction2 = FrontRightWheel.sidewaysFriction;
-			sidewaysFriction2.extremumValue = 20000f;
-			FrontRightWheel.sidewaysFriction = sidewaysFriction2;
-			WheelFrictionCurve sidewaysFriction3 = BackLeftWheel.sidewaysFriction;
-			sidewaysFriction3.extremumValue = 20000f;
-			BackLeftWheel.sidewaysFriction = sidewaysFriction3;
-			WheelFrictionCurve sidewaysFriction4 = BackRightWheel.sidewaysFriction;
-			sidewaysFriction4.extremumValue = 20000f;
-			BackRightWheel.sidewaysFriction = sidewaysFriction4;
+			WheelFrictionCurve frontLeftFriction = FrontLeftWheel.sidewaysFriction;
+			frontLeftFriction.extremumValue = 20000f;
+			FrontLeftWheel.sidewaysFriction = frontLeftFriction;
+			WheelFrictionCurve frontRightFriction = FrontRightWheel.sidewaysFriction;
+			frontRightFriction.extremumValue = 20000f;
+			FrontRightWheel.sidewaysFriction = frontRightFriction;
+			WheelFrictionCurve backLeftFriction = BackLeftWheel.sidewaysFriction;
+			backLeftFriction.extremumValue = 20000f;
+			BackLeftWheel.sidewaysFriction = backLeftFriction;
+			WheelFrictionCurve backRightFriction = BackRightWheel.sidewaysFriction;
+			backRightFriction.extremumValue = 20000f;
+			BackRightWheel.sidewaysFriction = backRightFriction;
 			EngineTorqueNow = EngineTorqueNormal;
 		}
 	}
